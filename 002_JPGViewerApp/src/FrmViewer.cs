@@ -38,7 +38,7 @@ namespace JPGViewerApp
         private void FrmViewer_Load(object sender, EventArgs e)
         {
             // Load a test image
-            LoadFile(Application.StartupPath + @"\Img.jpg");
+            LoadFile(System.IO.Path.Combine(Application.StartupPath, "Img.jpg"));
             // Adjust controls sizes and position
             FrmViewer_Resize(sender, e);
             // Set zoom limits
@@ -162,7 +162,7 @@ namespace JPGViewerApp
         private void ImgCtrl_ImgOnScroll()
         {
             // Scroll the zoom window
-            Rectangle r = ImgCtrl.ImgRectZoom;
+            Rectangle r = (Rectangle)ImgCtrl.ImgRectZoom;
             // The overview control receives the rectangle that the main view currently shows, so
             // it can mark it.
             ImgZoom.ImgSetRectZoom(r.X, r.Y, r.Width, r.Height);

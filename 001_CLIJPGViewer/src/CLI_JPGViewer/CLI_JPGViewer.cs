@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Runtime.ExceptionServices;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -99,6 +100,15 @@ namespace CLI_JPGViewer
             // depends on it.
             imgman.rect = ClientRectangle;
             imgman.LoadImageW(strfilename);
+            // Loading set the zoom back to 1; as on a resize, the scroll bars and the outline follow
+            // it, the host is told and the view repaints.
+            CLI_JPGViewerControl_Resize(this, EventArgs.Empty);
+        }
+
+        public void ImgSetRectZoom(int x, int y, int w, int h)  //  Sets the outline drawn when ImgShowZoom is on, in image pixels
+        {
+            // The box is changed in place, because ImgRectZoom and the scroll manager hold it too.
+            Unsafe.Unbox<Rectangle>(imgman.rdrawzoom) = new Rectangle(x, y, w, h);
         }
         
         [DllImport("user32.dll")]
@@ -181,17 +191,32 @@ namespace CLI_JPGViewer
                 imgparams1.DoZoom();
                 scrollman.SetScrollBars();
                 scrollman.UpdateScrollsFromControl();
+                scrollman.UpdateRectZoom();
                 raise_ImgOnScroll();
                 Invalidate();
                 SetWindowPos(this.Handle, 0, 0, 0, 0, 0, SWP_FRAMECHANGED | SWP_NOMOVE | SWP_NOSIZE);
             }
         }
 
+        private void CLI_JPGViewerControl_MouseMove(Object sender, MouseEventArgs e)
+        {
+            // Before any image is loaded, nothing is reported.
+            if (imgman.ImgOrig != null)
+            {
+                // The cursor goes through the zoom window into the bitmap, then through the
+                // picture's offsets and the fitting scale into the pixels of the JPG itself.
+                Rectangle z = (Rectangle)imgparams.GetImageZoomRectangle();
+                double x = z.X + e.X * (double)z.Width / ClientSize.Width - imgparams.ImgLeft;
+                double y = z.Y + e.Y * (double)z.Height / ClientSize.Height - imgparams.ImgTop;
+                raise_ImgOnMoveCoords((int)(x * imgparams.ImgScale), (int)(y * imgparams.ImgScale));
+            }
+        }
+
         private void CLI_JPGViewerControl_Paint(Object sender, PaintEventArgs e)
         {
-            // Painting uses the clip rectangle as the destination, so this rect is overwritten on
-            // every paint and is not the full client area.
-            imgman.rect = e.ClipRectangle;
+            // Painting uses the client area as the destination; the clip rectangle only limits what
+            // is drawn, so a part that is uncovered again shows its own piece of the picture.
+            imgman.rect = ClientRectangle;
             imgman.grp = e.Graphics;
             imgman.Paint();
         }
@@ -308,6 +333,9 @@ class CImgParams      // parameters for image size and the zoom variables
     public int MaxZoomX;
     public int MinZoomY;
     public int MaxZoomY;
+    public double ImgScale;     // pixels of the JPG for one pixel of the fitted picture
+    public int OrigWidth;       // size of the JPG itself
+    public int OrigHeight;
 
     public CImgParams()
     {
@@ -321,6 +349,31 @@ class CImgParams      // parameters for image size and the zoom variables
         MinZoomY = 0;
         MaxZoomX = ImgWidth;
         MaxZoomY = ImgHeight;
+    }
+
+    public ValueType GetImageZoomRectangle()
+    {
+        // The part of the bitmap that is drawn into the client area.
+        return new Rectangle(MinZoomX, MinZoomY, MaxZoomX - MinZoomX, MaxZoomY - MinZoomY);
+    }
+
+    public void DoZoom()
+    {
+        // The window becomes 1/Zoom of the bitmap from its top-left corner, kept inside it.
+        int w = (int)(ImgWidth / Zoom);
+        int h = (int)(ImgHeight / Zoom);
+        MinZoomX = Math.Max(0, Math.Min(MinZoomX, ImgWidth - w));
+        MinZoomY = Math.Max(0, Math.Min(MinZoomY, ImgHeight - h));
+        MaxZoomX = MinZoomX + w;
+        MaxZoomY = MinZoomY + h;
+    }
+
+    public void DoZoomFromPoint()
+    {
+        // The centre of the current window stays where it is.
+        MinZoomX = (MinZoomX + MaxZoomX - (int)(ImgWidth / Zoom)) / 2;
+        MinZoomY = (MinZoomY + MaxZoomY - (int)(ImgHeight / Zoom)) / 2;
+        DoZoom();
     }
 }
 
