@@ -89,10 +89,14 @@ namespace JPGViewer.Tests
             new Bitmap(30, 60).Save(file, System.Drawing.Imaging.ImageFormat.Jpeg);
             Choose("key Escape");
             Assert.Equal(img, Find<Label>("LblFile").Text);
+            TxtZoom.Value = 300;
             Choose("type " + file, "key Return");
             Assert.Equal(file, Find<Label>("LblFile").Text);
             Assert.Equal("File Width: 30 Height: 60", Status("StFileName"));
             Assert.Equal(30, ImgZoom.ImgWidth);
+            // The new picture is shown whole: the zoom and the box are back at 100.
+            Assert.Equal(1, ImgCtrl.ImgZoom);
+            Assert.Equal(100, TxtZoom.Value);
         }
 
         // Clicks "..." and, once the dialog is open, types into it as a user does.
@@ -180,8 +184,8 @@ namespace JPGViewer.Tests
             Assert.Equal(ImgCtrl.Right + ImgCtrl.Left, group.Left);
             Assert.Equal(group.Left, ImgZoom.Left);
             Assert.Equal(slider + 50, Find<VScrollBar>("ScrollZoom").Height);
-            Assert.Equal(2, ImgCtrl.ImgZoom);
-            Assert.Equal((Rectangle)ImgCtrl.ImgRectZoom, (Rectangle)ImgZoom.ImgRectZoom);
+            // The zoom is kept from the top-left corner, and the overview marks that.
+            Assert.Equal(Point.Empty, ((Rectangle)ImgZoom.ImgRectZoom).Location);
         }
     }
 }

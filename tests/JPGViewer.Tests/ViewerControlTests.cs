@@ -38,6 +38,11 @@ namespace JPGViewer.Tests
             OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, x, y, 0));
         }
 
+        public void PaintPart(Graphics g, Rectangle clip)
+        {
+            OnPaint(new PaintEventArgs(g, clip));
+        }
+
         public Rectangle Shown
         {
             get { return (Rectangle)ImgRectZoom; }
@@ -80,9 +85,14 @@ namespace JPGViewer.Tests
             view.DrawToBitmap(shot, new Rectangle(Point.Empty, view.Size));
             int border = (view.Width - view.ClientSize.Width) / 2;
             // 200x100 at the top 50: above it the background, below it the picture.
-            Assert.NotEqual(Color.Blue.ToArgb(), shot.GetPixel(border + 100, border + 45).ToArgb());
-            Assert.True(shot.GetPixel(border + 100, border + 55).B > 200);
-            Assert.True(shot.GetPixel(border + 100, border + 145).B > 200);
+            Assert.True(shot.GetPixel(border + 100, border + 45).R > 100);
+            Assert.True(shot.GetPixel(border + 100, border + 55).R < 50);
+            Assert.True(shot.GetPixel(border + 100, border + 145).R < 50);
+
+            // Painting a part that was uncovered draws that part of the picture, not all of it.
+            Bitmap part = new Bitmap(200, 200);
+            view.PaintPart(Graphics.FromImage(part), new Rectangle(0, 0, 100, 100));
+            Assert.True(part.GetPixel(50, 45).B < 100);
         }
 
         [Fact]
