@@ -133,7 +133,7 @@ namespace JPGViewerApp
         {
             // Setting the box value raises TxtZoom_ValueChanged, which applies the zoom, so the
             // slider does not set ImgCtrl directly.
-            TxtZoom.Value = ScrollZoom.Value;
+            TxtZoom.Value = e.NewValue;
         }
         /// <summary>
         /// Called when the user changes the zoom textbox
@@ -170,7 +170,7 @@ namespace JPGViewerApp
             ImgZoom.Invalidate();
 
             // Set the textbox zoom value
-            if ((int) (ImgCtrl.ImgZoom * 100.0) != (int) (TxtZoom.Value * MinZoom))
+            if ((int) (ImgCtrl.ImgZoom * 100.0) != (int) TxtZoom.Value)
             {
                 // For example, an ImgZoom of 2.5 shows as 250.
                 TxtZoom.Value = (decimal) (ImgCtrl.ImgZoom * 100.0);

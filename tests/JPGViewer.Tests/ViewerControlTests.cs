@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using CLI_JPGViewer;
 using Xunit;
@@ -41,6 +42,16 @@ namespace JPGViewer.Tests
         public void PaintPart(Graphics g, Rectangle clip)
         {
             OnPaint(new PaintEventArgs(g, clip));
+        }
+
+        // The JPG that the view holds.
+        public Image Loaded
+        {
+            get
+            {
+                object imgman = typeof(CLI_JPGViewerControl).GetField("imgman", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(this);
+                return (Image)imgman.GetType().GetField("ImgOrig").GetValue(imgman);
+            }
         }
 
         public Rectangle Shown
@@ -93,6 +104,14 @@ namespace JPGViewer.Tests
             Bitmap part = new Bitmap(200, 200);
             view.PaintPart(Graphics.FromImage(part), new Rectangle(0, 0, 100, 100));
             Assert.True(part.GetPixel(50, 45).B < 100);
+
+            // Loading another JPG, and then disposing the view, release the JPG loaded before.
+            Image first = view.Loaded;
+            view.LoadJpg(100, 100);
+            Assert.Throws<ArgumentException>(() => first.Width);
+            Image second = view.Loaded;
+            view.Dispose();
+            Assert.Throws<ArgumentException>(() => second.Width);
         }
 
         [Fact]

@@ -250,6 +250,12 @@ namespace CLI_JPGViewer
                     {
                         components.Dispose();
                     }
+                    // The loaded image and its fitted copy hold native resources and the file.
+                    if (imgman.ImgOrig != null)
+                    {
+                        imgman.ImgOrig.Dispose();
+                        imgman.BmpRect.Dispose();
+                    }
 
                 }
                 finally
@@ -285,8 +291,14 @@ partial class CImgManager
 
     public void LoadImageW(string strfilename)    // LOAD IMAGE FROM JPEG FILE
     {
-        // Image.FromFile keeps the file locked for as long as the image exists.
+        // Image.FromFile keeps the file locked for as long as the image exists, so the image
+        // loaded before is disposed once the new one is in.
+        Image old = ImgOrig;
         ImgOrig = Image.FromFile(strfilename);
+        if (old != null)
+        {
+            old.Dispose();
+        }
         RefreshSize();
     }
         
