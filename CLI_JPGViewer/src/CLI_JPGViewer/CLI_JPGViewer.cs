@@ -99,7 +99,7 @@ namespace CLI_JPGViewer
             // The client area is stored before loading, because sizing the proportional bitmap
             // depends on it.
             imgman.rect = ClientRectangle;
-            imgman.LoadImageW(strfilename);
+            imgman.LoadImage(strfilename);
             // Loading set the zoom back to 1; as on a resize, the scroll bars and the outline follow
             // it, the host is told and the view repaints.
             CLI_JPGViewerControl_Resize(this, EventArgs.Empty);
@@ -289,7 +289,7 @@ partial class CImgManager
 
     public bool ShowRect;
 
-    public void LoadImageW(string strfilename)    // LOAD IMAGE FROM JPEG FILE
+    public void LoadImage(string strfilename)    // LOAD IMAGE FROM JPEG FILE
     {
         // Image.FromFile keeps the file locked for as long as the image exists, so the image
         // loaded before is disposed once the new one is in.
