@@ -183,12 +183,10 @@ namespace CLI_JPGViewer
                 // 1; it is restored and reapplied afterwards so resizing keeps the user's zoom.
                 double tempzoom = imgparams.Zoom;
                 imgman.rect = ClientRectangle;
-                CImgParams imgparams1;
                 imgman.RefreshSize();
-                imgparams1 = imgparams;
 
-                imgparams1.Zoom = tempzoom;
-                imgparams1.DoZoom();
+                imgparams.Zoom = tempzoom;
+                imgparams.DoZoom();
                 scrollman.SetScrollBars();
                 scrollman.UpdateScrollsFromControl();
                 scrollman.UpdateRectZoom();
@@ -330,7 +328,7 @@ partial class CImgManager
     double Factor(int pWidth, int pHeight)
     {
         //Finds the relationship between width and height
-        return (double)pWidth / (double)pHeight;
+        return (double)pWidth / pHeight;
     }
 }
 

@@ -78,8 +78,7 @@ namespace CrtImplementationDetails
 					}
 					finally
 					{
-						IEnumerator enumerator2 = enumerator;
-						IDisposable disposable = enumerator2 as IDisposable;
+						IDisposable disposable = enumerator as IDisposable;
 						if (disposable != null)
                         {
                             disposable.Dispose();
