@@ -99,9 +99,9 @@ namespace JPGViewerApp
         /// <param name="e">Event parameters.</param>
         private void CmdFileSearch_Click(object sender, EventArgs e)
         {
-            DialogResult blnret = DlgFileOpen.ShowDialog();
+            DialogResult dlgret = DlgFileOpen.ShowDialog();
             // If the dialog is cancelled, the current image stays loaded.
-            if (blnret != DialogResult.OK) return;
+            if (dlgret != DialogResult.OK) return;
 
             LoadFile(DlgFileOpen.FileName);
         }

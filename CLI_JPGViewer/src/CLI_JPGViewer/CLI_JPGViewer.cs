@@ -156,11 +156,11 @@ namespace CLI_JPGViewer
             }
         }
 
-        protected void raise_ImgOnMoveCoords(int value0, int value1)
+        protected void raise_ImgOnMoveCoords(int X, int Y)
         {
             if (ImgOnMoveCoords != null)
             {
-                ImgOnMoveCoords(value0, value1);
+                ImgOnMoveCoords(X, Y);
             }
         }
 

@@ -21,15 +21,15 @@ namespace CrtImplementationDetails
 		private ModuleUninitializer()
 		{
 			// One delegate is attached to both events, so it can run on each of them.
-			EventHandler value = new EventHandler(this.SingletonDomainUnload);
-			AppDomain.CurrentDomain.DomainUnload += value;
-			AppDomain.CurrentDomain.ProcessExit += value;
+			EventHandler unloadHandler = new EventHandler(this.SingletonDomainUnload);
+			AppDomain.CurrentDomain.DomainUnload += unloadHandler;
+			AppDomain.CurrentDomain.ProcessExit += unloadHandler;
 		}
 
 		[SecuritySafeCritical]
 		internal void AddHandler(EventHandler handler)
 		{
-            bool tmpFlag = false;
+            bool lockTaken = false;
             RuntimeHelpers.PrepareConstrainedRegions();
             try
             {
@@ -38,7 +38,7 @@ namespace CrtImplementationDetails
                 {
                     // The lock flag records whether the lock was really taken, so the finally
                     // block releases it only in that case.
-                    Monitor.Enter(@lock, ref tmpFlag);
+                    Monitor.Enter(@lock, ref lockTaken);
                     // The handler is prepared ahead of time so that running it during unload does
                     // not need JIT compilation.
                     RuntimeHelpers.PrepareDelegate(handler);
@@ -46,7 +46,7 @@ namespace CrtImplementationDetails
                 }
                 finally
                 {
-                    if (tmpFlag)
+                    if (lockTaken)
                         Monitor.Exit(@lock);
                 }
             }
@@ -58,14 +58,14 @@ namespace CrtImplementationDetails
 		[SecurityCritical, PrePrepareMethod]
 		private void SingletonDomainUnload(object source, EventArgs arguments)
 		{
-			bool tmpFlag = false;
+			bool lockTaken = false;
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
 				RuntimeHelpers.PrepareConstrainedRegions();
 				try
 				{
-					Monitor.Enter(ModuleUninitializer.@lock, ref tmpFlag);
+					Monitor.Enter(ModuleUninitializer.@lock, ref lockTaken);
 					IEnumerator enumerator = base.GetEnumerator();
 					try
 					{
@@ -87,7 +87,7 @@ namespace CrtImplementationDetails
 				}
 				finally
 				{
-					if (tmpFlag)
+					if (lockTaken)
 						Monitor.Exit(ModuleUninitializer.@lock);
 				}
 			}
