@@ -167,9 +167,9 @@ namespace CLI_JPGViewer
         protected override void WndProc(ref Message m) // Capture Scroll messages to set Scrollbars correctly
         {
             scrollman.MsgFromScroll(ref m);
-            // These are WM_VSCROLL and WM_HSCROLL; the scroll manager has already updated its
-            // state above, so the host sees the new position.
-            if (m.Msg == 0x0115 || m.Msg == 0x0114)   // send event when some of thw scrolls was moved;
+            // The scroll manager has already updated its state above, so the host sees the new
+            // position.
+            if (m.Msg == CScrollBarsMan.WM_VSCROLL || m.Msg == CScrollBarsMan.WM_HSCROLL)   // send event when some of thw scrolls was moved;
             {
                 raise_ImgOnScroll();
             }
@@ -396,8 +396,8 @@ partial class CScrollBarsMan
     public int PosY;
     public ValueType rdrawzoom;
 
-    const int WM_HSCROLL = 0x0114;
-    const int WM_VSCROLL = 0x0115;
+    public const int WM_HSCROLL = 0x0114;
+    public const int WM_VSCROLL = 0x0115;
     const int SB_LEFT = 6;
     const int SB_RIGHT = 7;
     const int SB_TOP = 6;
