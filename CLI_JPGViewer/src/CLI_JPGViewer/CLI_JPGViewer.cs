@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using System.Runtime.ExceptionServices;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Drawing;
@@ -236,7 +235,6 @@ namespace CLI_JPGViewer
             }
         }
 
-        [HandleProcessCorruptedStateExceptions]
         protected override void Dispose(bool disposing)
         {
             if (disposing)
@@ -414,7 +412,6 @@ partial class CScrollBarsMan
     const int SB_THUMBPOSITION = 4;
     const int SB_THUMBTRACK = 5;
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public bool MsgFromScroll(ref Message m)
     {
         bool result = false;
