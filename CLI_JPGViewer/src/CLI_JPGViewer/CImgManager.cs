@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 
-//  CImgManager Class, second part
+//  CImgManager Class
 //  Fits the picture into the client area and draws the zoom outline over it
 
 partial class CImgManager

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
-//  CScrollBarsMan Class, second part
+//  CScrollBarsMan Class
 //  Keeps the scroll bars, the zoom window and the zoom outline in step
 
 partial class CScrollBarsMan
